@@ -7,7 +7,6 @@ using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.IO;
 using System.Reflection;
-using IntelliLock.Licensing;
 using System.Text;
 using System.Threading;
 
@@ -15,7 +14,7 @@ namespace LicenseKeys
 {
     internal partial class KeyedLicenseProvider : LicenseProvider
     {
-        private partial class IBlockValidatorA
+        internal partial class IBlockValidatorA
         {
             internal bool LoadLicense(byte[] data)
             {
@@ -245,6 +244,9 @@ namespace LicenseKeys
         }
 
         [GeneratedCode("wsdl", "2.0.50727.42")]
+        internal delegate void ActivateCompletedEventHandler(object sender, ActivateCompletedEventArgs e);
+
+        [GeneratedCode("wsdl", "2.0.50727.42")]
         [DebuggerStepThrough()]
         [DesignerCategory("code")]
         internal class ActivateCompletedEventArgs : AsyncCompletedEventArgs
@@ -260,7 +262,7 @@ namespace LicenseKeys
             }
         }
 
-        private class ExpirationHandler
+        internal class ExpirationHandler
         {
             internal static ExpirationHandler currentInstance;
 
@@ -359,6 +361,10 @@ namespace LicenseKeys
                     // ignored
                 }
             }
+        }
+
+        private interface ISignatureProvider
+        {
         }
 
         private partial class IStateResetterC

@@ -1,4 +1,3 @@
-using IntelliLock.Licensing;
 using System;
 using System.IO;
 using System.Text;
@@ -98,7 +97,7 @@ namespace LicenseKeys {
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal object GetHostInstance () {
-      return HostRegistry.HostEntryPoint.epD0MX5MH ();
+      return HostRegistry.HostEntryPoint.GetInstance ();
     }
 
     /// <summary>
@@ -155,21 +154,6 @@ namespace LicenseKeys {
       return ((AppDomain)domain).GetAssemblies ();
     }
 
-    [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    static internal object ResolveStringLookupA (object text) {
-      return e2l0qIM3o ((string)text);
-    }
-
-    [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    static internal object ResolveStringLookupB (object text) {
-      return eJkdDcr5a ((string)text);
-    }
-
-    [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    static internal object ResolveStringLookupC (object text) {
-      return eN1xcB1Vk ((string)text);
-    }
-
     /// <summary>
     /// The base LicenseContext ignores this call, so the key is kept only by a context that stores
     /// keys.
@@ -197,7 +181,7 @@ namespace LicenseKeys {
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal object CombineFlags (bool first, bool second, bool third, bool fourth, bool fifth, bool sixth) {
-      return eFfk5lXqj (first, second, third, fourth, fifth, sixth);
+      return ComputeFingerprint (first, second, third, fourth, fifth, sixth);
     }
 
     /// <summary>
@@ -340,11 +324,6 @@ namespace LicenseKeys {
       return ((ArrayList)list).Count;
     }
 
-    [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    static internal object GetSharedHandle () {
-      return eJJa84Y7M ();
-    }
-
     /// <summary>
     /// This is the folder the application loaded from, not necessarily the current working
     /// directory.
@@ -421,7 +400,7 @@ namespace LicenseKeys {
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    static internal object GetCurrentProcess () {
+    static internal object GetCurrentManagedProcess () {
       return Process.GetCurrentProcess ();
     }
 
@@ -617,11 +596,6 @@ namespace LicenseKeys {
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    static internal void ResetHostStateA (object target) {
-      ((KeyedLicenseProvider.IStateResetterA)target).eXnGsHR62 ();
-    }
-
-    [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void ResetHostStateB (object target) {
       ((KeyedLicenseProvider.ExpirationHandler)target).ReleaseInstance ();
     }
@@ -629,11 +603,6 @@ namespace LicenseKeys {
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void ResetHostStateC (object target) {
       ((KeyedLicenseProvider.IStateResetterC)target).ReleaseInstance ();
-    }
-
-    [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    static internal void ResetHostStateD (object target) {
-      ((KeyedLicenseProvider.IStateResetterD)target).eXnGsHR62 ();
     }
 
     /// <summary>

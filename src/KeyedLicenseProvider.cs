@@ -7,8 +7,6 @@ using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
-using Automation.PlayerCommon;
-using Automation;
 
 namespace LicenseKeys
 {
@@ -48,9 +46,9 @@ namespace LicenseKeys
 
 		private const uint ModeFour = 4u;
 
-		internal static object SyncRoot;
+		internal static object SyncRoot = new object();
 
-		internal static object CacheLock;
+		internal static object CacheLock = new object();
 
 		private static SortedList LicenseKeys;
 
