@@ -96,7 +96,7 @@ namespace LicenseKeys
 				return instance;
 			}
 
-			internal static void ekFFoA0jc(byte[] data)
+			internal static void SetCurrentLicense(byte[] data)
 			{
 				instance.currentLicense = data;
 			}
@@ -104,16 +104,6 @@ namespace LicenseKeys
 			internal byte[] GetCurrentLicense()
 			{
 				return currentLicense;
-			}
-
-			internal void SetLicenseStatus(LicenseStatus status)
-			{
-				this.status = status;
-			}
-
-			internal LicenseLocation GetLicenseLocation()
-			{
-				return location;
 			}
 
 			/// <summary>
@@ -138,177 +128,177 @@ namespace LicenseKeys
 				assemblyBuilder.Save(fileName);
 			}
 
-			public void edNfR44qR(LicenseLocation location)
+			public void SetLicenseLocation(LicenseLocation location)
 			{
 				this.location = location;
 			}
 
-			public void ekFFoA0jc(LicenseStatus status)
+			public void SetLicenseStatus(LicenseStatus status)
 			{
-				SetLicenseStatus(status);
+				this.status = status;
 			}
 
-			public void eEiv5eDDg(LicenseStatus value)
+			public void SetLicenseStatusB(LicenseStatus value)
 			{
 				statusB = value;
 			}
 
-			public void eYTwwruYi(LicenseStatus value)
+			public void SetLicenseStatusC(LicenseStatus value)
 			{
 				statusC = value;
 			}
 
-			public LicenseLocation etT4jeplR()
+			public LicenseLocation GetLicenseLocation()
 			{
-				return GetLicenseLocation();
+				return location;
 			}
 
-			public LicenseStatus e0BRQm43V()
+			public LicenseStatus GetLicenseStatus()
 			{
 				return status;
 			}
 
-			public void ehVRaUDgHB(bool value)
+			public void SetFlagA(bool value)
 			{
 				flagA = value;
 			}
 
-			public void eDyiIhoVF(bool value)
+			public void SetFlagB(bool value)
 			{
 				flagB = value;
 			}
 
-			public void eDoj0dc1U(int value)
+			public void SetCountA(int value)
 			{
 				countA = value;
 			}
 
-			public void eeJOGXovF(int value)
+			public void SetCountB(int value)
 			{
 				countB = value;
 			}
 
-			public void esC9NbXPA(bool value)
+			public void SetFlagC(bool value)
 			{
 				flagC = value;
 			}
 
-			public void eNngOeKcO(DateTime value)
+			public void SetExpiryDate(DateTime value)
 			{
 				expiryDate = value;
 			}
 
-			public void eEPyjn1SS(bool value)
+			public void SetFlagD(bool value)
 			{
 				flagD = value;
 			}
 
-			public void eV6pX1QoB(int value)
+			public void SetCountC(int value)
 			{
 				countC = value;
 			}
 
-			public void eYjKUlyEw(int value)
+			public void SetCountD(int value)
 			{
 				countD = value;
 			}
 
-			public void eZnH1Aj7c(bool value)
+			public void SetFlagE(bool value)
 			{
 				flagE = value;
 			}
 
-			public void eMGbxHEvx(int value)
+			public void SetCountE(int value)
 			{
 				countE = value;
 			}
 
-			public void eKkMqXuZK(int value)
+			public void SetCountF(int value)
 			{
 				countF = value;
 			}
 
-			public void eOrRUheVYj(bool value)
+			public void SetFlagF(bool value)
 			{
 				flagF = value;
 			}
 
-			public void eJHB6JFl2(int value)
+			public void SetCountG(int value)
 			{
 				countG = value;
 			}
 
-			public void eBBXdO5IN(bool value)
+			public void SetFlagG(bool value)
 			{
 				flagG = value;
 			}
 
-			public void erU2qGEAF(int value)
+			public void SetCountH(int value)
 			{
 				countH = value;
 			}
 
-			public SortedList e4aR1a0w41()
+			public SortedList GetCustomSettings()
 			{
 				return customSettings;
 			}
 
-			public void eVw12S83l(bool value)
+			public void SetFlagH(bool value)
 			{
 				flagH = value;
 			}
 
-			public void e1JGiTQmB(string value)
+			public void SetNameA(string value)
 			{
 				nameA = value;
 			}
 
-			public void epQRATekpL(string value)
+			public void SetNameB(string value)
 			{
 				nameB = value;
 			}
 
-			public void exRRPuT0Db(bool value)
+			public void SetFlagI(bool value)
 			{
 				flagI = value;
 			}
 
-			public void eGcRVVHi46(bool value)
+			public void SetFlagJ(bool value)
 			{
 				flagJ = value;
 			}
 
-			public void eZsRW1wrxh(bool value)
+			public void SetFlagK(bool value)
 			{
 				flagK = value;
 			}
 
-			public void eO8RS3a3Rt(bool value)
+			public void SetFlagL(bool value)
 			{
 				flagL = value;
 			}
 
-			public void el9R5e8Z6g(bool value)
+			public void SetFlagM(bool value)
 			{
 				flagM = value;
 			}
 
-			public void elkRI8XTtc(bool value)
+			public void SetFlagN(bool value)
 			{
 				flagN = value;
 			}
 
-			public void eB5RNc6Gqf(bool value)
+			public void SetFlagO(bool value)
 			{
 				flagO = value;
 			}
 
-			public void eWURYWvbNr(int value)
+			public void SetCountI(int value)
 			{
 				countI = value;
 			}
 
-			public void enIREfBgko(bool value)
+			public void SetFlagP(bool value)
 			{
 				flagP = value;
 			}

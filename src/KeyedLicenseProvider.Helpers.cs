@@ -106,22 +106,22 @@ namespace LicenseKeys {
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void ApplyLicenseLocation (object host, LicenseLocation location) {
-      ((ILicenseHost)host).edNfR44qR (location);
+      ((ILicenseHost)host).SetLicenseLocation (location);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void ApplyLicenseStatus (object host, LicenseStatus status) {
-      ((ILicenseHost)host).ekFFoA0jc (status);
+      ((ILicenseHost)host).SetLicenseStatus (status);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void ApplyLicenseStatusB (object host, LicenseStatus status) {
-      ((ILicenseHost)host).eEiv5eDDg (status);
+      ((ILicenseHost)host).SetLicenseStatusB (status);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void ApplyLicenseStatusC (object host, LicenseStatus status) {
-      ((ILicenseHost)host).eYTwwruYi (status);
+      ((ILicenseHost)host).SetLicenseStatusC (status);
     }
 
     /// <summary>
@@ -396,7 +396,7 @@ namespace LicenseKeys {
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SendBytesToHost (object data) {
-      HostRegistry.HostEntryPoint.ekFFoA0jc ((byte[])data);
+      HostRegistry.HostEntryPoint.SetCurrentLicense ((byte[])data);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -428,97 +428,97 @@ namespace LicenseKeys {
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal LicenseLocation ReadLicenseLocation (object host) {
-      return ((ILicenseHost)host).etT4jeplR ();
+      return ((ILicenseHost)host).GetLicenseLocation ();
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal LicenseStatus ReadLicenseStatus (object host) {
-      return ((ILicenseHost)host).e0BRQm43V ();
+      return ((ILicenseHost)host).GetLicenseStatus ();
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostFlagA (object host, bool value) {
-      ((ILicenseHost)host).ehVRaUDgHB (value);
+      ((ILicenseHost)host).SetFlagA (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostFlagB (object host, bool value) {
-      ((ILicenseHost)host).eDyiIhoVF (value);
+      ((ILicenseHost)host).SetFlagB (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostCountA (object host, int value) {
-      ((ILicenseHost)host).eDoj0dc1U (value);
+      ((ILicenseHost)host).SetCountA (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostCountB (object host, int value) {
-      ((ILicenseHost)host).eeJOGXovF (value);
+      ((ILicenseHost)host).SetCountB (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostFlagC (object host, bool value) {
-      ((ILicenseHost)host).esC9NbXPA (value);
+      ((ILicenseHost)host).SetFlagC (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostExpiryDate (object host, DateTime value) {
-      ((ILicenseHost)host).eNngOeKcO (value);
+      ((ILicenseHost)host).SetExpiryDate (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostFlagD (object host, bool value) {
-      ((ILicenseHost)host).eEPyjn1SS (value);
+      ((ILicenseHost)host).SetFlagD (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostCountC (object host, int value) {
-      ((ILicenseHost)host).eV6pX1QoB (value);
+      ((ILicenseHost)host).SetCountC (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostCountD (object host, int value) {
-      ((ILicenseHost)host).eYjKUlyEw (value);
+      ((ILicenseHost)host).SetCountD (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostFlagE (object host, bool value) {
-      ((ILicenseHost)host).eZnH1Aj7c (value);
+      ((ILicenseHost)host).SetFlagE (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostCountE (object host, int value) {
-      ((ILicenseHost)host).eMGbxHEvx (value);
+      ((ILicenseHost)host).SetCountE (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostCountF (object host, int value) {
-      ((ILicenseHost)host).eKkMqXuZK (value);
+      ((ILicenseHost)host).SetCountF (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostFlagF (object host, bool value) {
-      ((ILicenseHost)host).eOrRUheVYj (value);
+      ((ILicenseHost)host).SetFlagF (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostCountG (object host, int value) {
-      ((ILicenseHost)host).eJHB6JFl2 (value);
+      ((ILicenseHost)host).SetCountG (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostFlagG (object host, bool value) {
-      ((ILicenseHost)host).eBBXdO5IN (value);
+      ((ILicenseHost)host).SetFlagG (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostCountH (object host, int value) {
-      ((ILicenseHost)host).erU2qGEAF (value);
+      ((ILicenseHost)host).SetCountH (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal object GetHostData (object host) {
-      return ((ILicenseHost)host).e4aR1a0w41 ();
+      return ((ILicenseHost)host).GetCustomSettings ();
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -537,62 +537,62 @@ namespace LicenseKeys {
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostFlagH (object host, bool value) {
-      ((ILicenseHost)host).eVw12S83l (value);
+      ((ILicenseHost)host).SetFlagH (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostNameA (object host, object value) {
-      ((ILicenseHost)host).e1JGiTQmB ((string)value);
+      ((ILicenseHost)host).SetNameA ((string)value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostNameB (object host, object value) {
-      ((ILicenseHost)host).epQRATekpL ((string)value);
+      ((ILicenseHost)host).SetNameB ((string)value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostFlagI (object host, bool value) {
-      ((ILicenseHost)host).exRRPuT0Db (value);
+      ((ILicenseHost)host).SetFlagI (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostFlagJ (object host, bool value) {
-      ((ILicenseHost)host).eGcRVVHi46 (value);
+      ((ILicenseHost)host).SetFlagJ (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostFlagK (object host, bool value) {
-      ((ILicenseHost)host).eZsRW1wrxh (value);
+      ((ILicenseHost)host).SetFlagK (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostFlagL (object host, bool value) {
-      ((ILicenseHost)host).eO8RS3a3Rt (value);
+      ((ILicenseHost)host).SetFlagL (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostFlagM (object host, bool value) {
-      ((ILicenseHost)host).el9R5e8Z6g (value);
+      ((ILicenseHost)host).SetFlagM (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostFlagN (object host, bool value) {
-      ((ILicenseHost)host).elkRI8XTtc (value);
+      ((ILicenseHost)host).SetFlagN (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostFlagO (object host, bool value) {
-      ((ILicenseHost)host).eB5RNc6Gqf (value);
+      ((ILicenseHost)host).SetFlagO (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostCountI (object host, int value) {
-      ((ILicenseHost)host).eWURYWvbNr (value);
+      ((ILicenseHost)host).SetCountI (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     static internal void SetHostFlagP (object host, bool value) {
-      ((ILicenseHost)host).enIREfBgko (value);
+      ((ILicenseHost)host).SetFlagP (value);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

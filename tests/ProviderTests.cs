@@ -91,7 +91,7 @@ namespace LicenseKeys.Tests
 			{
 				byte[] license = Pack("aw4cmc|true");
 				host.LicensePath = file;
-				HostRegistry.HostEntryPoint.ekFFoA0jc(license);
+				HostRegistry.HostEntryPoint.SetCurrentLicense(license);
 				KeyedLicenseProvider.ApplyLicenseLocation(host, LicenseLocation.HDD);
 				KeyedLicenseProvider.ApplyLicenseStatus(host, LicenseStatus.Licensed);
 
