@@ -14,7 +14,7 @@ namespace LicenseKeys
 {
     internal partial class KeyedLicenseProvider : LicenseProvider
     {
-        internal partial class IBlockValidatorA
+        internal partial class LicenseData
         {
             internal bool LoadLicense(byte[] data)
             {
@@ -156,14 +156,14 @@ namespace LicenseKeys
             }
         }
 
-        internal class ITransformer
+        internal class LicenseActivator
         {
             private readonly object licenseClient;
 
-            public ITransformer(string url) =>
+            public LicenseActivator(string url) =>
                 licenseClient = new ActivationSoapClient(url);
 
-            public byte[] Activate2(byte[] license) =>
+            public byte[] Activate(byte[] license) =>
                 ((ActivationSoapClient)licenseClient).Activate(license);
         }
 
@@ -268,11 +268,11 @@ namespace LicenseKeys
 
             internal Timer expiryTimer;
 
-            private readonly IBlockValidatorA licenseData;
+            private readonly LicenseData licenseData;
 
             private readonly Assembly hostAssembly;
 
-            public ExpirationHandler(IBlockValidatorA data, Assembly assembly)
+            public ExpirationHandler(LicenseData data, Assembly assembly)
             {
                 hostAssembly = assembly;
                 licenseData = data;
@@ -367,9 +367,9 @@ namespace LicenseKeys
         {
         }
 
-        private partial class IStateResetterC
+        private partial class RecheckHandler
         {
-            internal static IStateResetterC currentInstance;
+            internal static RecheckHandler currentInstance;
 
             internal Timer checkTimer;
 
@@ -379,7 +379,7 @@ namespace LicenseKeys
             private byte[] secondaryData = new byte[0];
 
 
-            private readonly IBlockValidatorA licenseData;
+            private readonly LicenseData licenseData;
 
             private byte[] primaryData = new byte[0];
 
@@ -387,7 +387,7 @@ namespace LicenseKeys
 
             private readonly Type targetType;
 
-            public IStateResetterC(IBlockValidatorA data, ISignatureProvider host, Type type, byte[] primary, byte[] secondary)
+            public RecheckHandler(LicenseData data, ISignatureProvider host, Type type, byte[] primary, byte[] secondary)
             {
                 licenseData = data;
                 licenseHost = host;

@@ -28,11 +28,11 @@ namespace LicenseKeys
 				HostRegistry.HostEntryPoint.GetInstance().ResourceName = resourceName;
 				ApplyLicenseLocation(host, location);
 
-				var license = new IBlockValidatorA();
+				var license = new LicenseData();
 				LicenseStatus status;
 				if (data == null)
 					status = LicenseStatus.NotLicensed;
-				else if (!ValidateBytesPrimary(license, data) || !ValidateBytesSecondary(license, data) || !license.IsValid)
+				else if (!VerifyLicenseSignature(license, data) || !LoadLicenseData(license, data) || !license.IsValid)
 					status = LicenseStatus.Invalid;
 				else if (license.ExpiryDate != default(DateTime) && !IsDateOnOrAfter(license.ExpiryDate, GetCurrentDateTime().Date))
 					status = LicenseStatus.EvaluationExpired;
@@ -130,10 +130,10 @@ namespace LicenseKeys
 		/// stops being valid, at the end of its expiry day. An expiry beyond the reach of a timer
 		/// starts none: the next start checks the date again.
 		/// </summary>
-		private static void StartExpirationHandler(IBlockValidatorA license, Assembly assembly)
+		private static void StartExpirationHandler(LicenseData license, Assembly assembly)
 		{
 			if (ExpirationHandler.currentInstance != null)
-				ResetHostStateB(ExpirationHandler.currentInstance);
+				ReleaseExpirationHandler(ExpirationHandler.currentInstance);
 			if (license.ExpiryDate == default(DateTime))
 				return;
 			TimeSpan dueTime = license.ExpiryDate - GetCurrentDateTime() + TimeSpan.FromDays(1);

@@ -69,13 +69,13 @@ namespace LicenseKeys {
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    static internal bool ValidateBytesPrimary (object validator, object data) {
-      return ((KeyedLicenseProvider.IBlockValidatorA)validator).eJkdDcr5a ((byte[])data);
+    static internal bool VerifyLicenseSignature (object license, object data) {
+      return ((KeyedLicenseProvider.LicenseData)license).VerifySignature ((byte[])data);
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    static internal bool ValidateBytesSecondary (object validator, object data) {
-      return ((KeyedLicenseProvider.IBlockValidatorA)validator).LoadLicense ((byte[])data);
+    static internal bool LoadLicenseData (object license, object data) {
+      return ((KeyedLicenseProvider.LicenseData)license).LoadLicense ((byte[])data);
     }
 
     /// <summary>
@@ -180,7 +180,7 @@ namespace LicenseKeys {
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    static internal object CombineFlags (bool first, bool second, bool third, bool fourth, bool fifth, bool sixth) {
+    static internal object GetMachineFingerprint (bool first, bool second, bool third, bool fourth, bool fifth, bool sixth) {
       return ComputeFingerprint (first, second, third, fourth, fifth, sixth);
     }
 
@@ -229,8 +229,8 @@ namespace LicenseKeys {
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    static internal object TransformBytesPrimary (object transformer, object data) {
-      return ((KeyedLicenseProvider.ITransformer)transformer).Activate2 ((byte[])data);
+    static internal object ActivateLicense (object activator, object data) {
+      return ((KeyedLicenseProvider.LicenseActivator)activator).Activate ((byte[])data);
     }
 
     /// <summary>
@@ -596,13 +596,13 @@ namespace LicenseKeys {
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    static internal void ResetHostStateB (object target) {
+    static internal void ReleaseExpirationHandler (object target) {
       ((KeyedLicenseProvider.ExpirationHandler)target).ReleaseInstance ();
     }
 
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    static internal void ResetHostStateC (object target) {
-      ((KeyedLicenseProvider.IStateResetterC)target).ReleaseInstance ();
+    static internal void ReleaseRecheckHandler (object target) {
+      ((KeyedLicenseProvider.RecheckHandler)target).ReleaseInstance ();
     }
 
     /// <summary>
@@ -649,11 +649,11 @@ namespace LicenseKeys {
     /// <summary>
     /// Has no NoInlining attribute, so the JIT may fold the constant into callers.
     /// </summary>
-    static internal bool AlwaysTrue2 () {
+    static internal bool AlwaysTrue () {
       return true;
     }
 
-    static internal bool AlwaysFalse2 () {
+    static internal bool AlwaysFalse () {
       return false;
     }
 
@@ -662,7 +662,7 @@ namespace LicenseKeys {
     /// mode that was set when it was created.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    static internal void SetCipherMode2 (object algorithm, CipherMode mode) {
+    static internal void SetCipherMode (object algorithm, CipherMode mode) {
       ((SymmetricAlgorithm)algorithm).Mode = mode;
     }
 
@@ -680,7 +680,7 @@ namespace LicenseKeys {
     /// decoded with the same encoding.
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl (System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    static internal object GetUnicodeEncoding2 () {
+    static internal object GetUnicodeEncoding () {
       return Encoding.Unicode;
     }
 

@@ -8,7 +8,7 @@ namespace LicenseKeys
 {
 	internal partial class KeyedLicenseProvider : LicenseProvider
 	{
-		internal partial class IBlockValidatorA
+		internal partial class LicenseData
 		{
 			/// <summary>
 			/// The license's custom settings, as LoadLicense reads them.
@@ -138,7 +138,7 @@ namespace LicenseKeys
 			/// bytes of the signature, then the license text it signs. The key is PublicKeyBlob, a CSP
 			/// key blob. Any failure, a missing key among them, returns false.
 			/// </summary>
-			internal bool eJkdDcr5a(byte[] data)
+			internal bool VerifySignature(byte[] data)
 			{
 				try
 				{

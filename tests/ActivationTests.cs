@@ -35,7 +35,7 @@ namespace LicenseKeys.Tests
 			{
 				server.StandardOutput.ReadLine();
 
-				var refusal = Assert.Throws<SoapException>(() => new KeyedLicenseProvider.ITransformer(url).Activate2(new byte[12]));
+				var refusal = Assert.Throws<SoapException>(() => new KeyedLicenseProvider.LicenseActivator(url).Activate(new byte[12]));
 				Assert.Contains("refused", refusal.Message);
 				Assert.Contains("12 license bytes", refusal.Message);
 
@@ -58,7 +58,7 @@ namespace LicenseKeys.Tests
 				server.Kill();
 			}
 
-			Assert.Throws<WebException>(() => new KeyedLicenseProvider.ITransformer("http://127.0.0.1:" + FreePort() + "/").Activate2(new byte[1]));
+			Assert.Throws<WebException>(() => new KeyedLicenseProvider.LicenseActivator("http://127.0.0.1:" + FreePort() + "/").Activate(new byte[1]));
 		}
 	}
 }

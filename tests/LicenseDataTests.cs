@@ -14,7 +14,7 @@ namespace LicenseKeys.Tests
 		[Fact]
 		public void LoadLicenseReadsEachKindOfField()
 		{
-			var license = new KeyedLicenseProvider.IBlockValidatorA();
+			var license = new KeyedLicenseProvider.LicenseData();
 			license.CustomSettings.Add("stale", "setting");
 			Assert.True(license.LoadLicense(ProviderTests.Pack(
 				"icwl|true|efwah|yes|efgpi6|42|eaoznidr|20270315|ack|" + Text(" Product ") + "|upho0||aw4cmc|true|hsuw3|"
@@ -41,7 +41,7 @@ namespace LicenseKeys.Tests
 		[InlineData("eaoznf")]
 		public void ABadFlagMakesTheLicenseInvalid(string flag)
 		{
-			var license = new KeyedLicenseProvider.IBlockValidatorA();
+			var license = new KeyedLicenseProvider.LicenseData();
 			Assert.True(license.LoadLicense(ProviderTests.Pack("aw4cmc|true|" + flag + "|true")));
 			Assert.False(license.IsValid);
 		}
@@ -49,7 +49,7 @@ namespace LicenseKeys.Tests
 		[Fact]
 		public void MalformedDataIsRefused()
 		{
-			var license = new KeyedLicenseProvider.IBlockValidatorA();
+			var license = new KeyedLicenseProvider.LicenseData();
 			Assert.False(license.LoadLicense(new byte[] { 1, 0 }));
 			Assert.False(license.LoadLicense(ProviderTests.Pack("efgpi6|x")));
 		}
@@ -57,7 +57,7 @@ namespace LicenseKeys.Tests
 		[Fact]
 		public void TheFingerprintDependsOnEachSourceThatIsSwitchedOn()
 		{
-			string all = (string)KeyedLicenseProvider.CombineFlags(true, true, true, true, true, true);
+			string all = (string)KeyedLicenseProvider.GetMachineFingerprint(true, true, true, true, true, true);
 			Assert.Equal(all, KeyedLicenseProvider.ComputeFingerprint(true, true, true, true, true, true));
 			for (int i = 0; i < 6; i++)
 			{

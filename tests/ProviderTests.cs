@@ -95,7 +95,7 @@ namespace LicenseKeys.Tests
 				KeyedLicenseProvider.ApplyLicenseLocation(host, LicenseLocation.HDD);
 				KeyedLicenseProvider.ApplyLicenseStatus(host, LicenseStatus.Licensed);
 
-				new KeyedLicenseProvider.ExpirationHandler(new KeyedLicenseProvider.IBlockValidatorA(), typeof(ProviderTests).Assembly).CheckExpiration(null);
+				new KeyedLicenseProvider.ExpirationHandler(new KeyedLicenseProvider.LicenseData(), typeof(ProviderTests).Assembly).CheckExpiration(null);
 
 				Assert.Equal(LicenseStatus.EvaluationExpired, Status());
 				Assert.Equal(license, File.ReadAllBytes(file));
