@@ -24,24 +24,24 @@ namespace LicenseKeys
                     var binaryReader = new BinaryReader(memoryStream);
                     memoryStream.Position = 0L;
 
-                    int num = binaryReader.ReadInt32(); // License length
-                    var licenseBlob = binaryReader.ReadBytes(num);
+                    int signatureLength = binaryReader.ReadInt32();
+                    var signature = binaryReader.ReadBytes(signatureLength);
 
-                    var signature = binaryReader.ReadBytes((int)(memoryStream.Length - 4L - licenseBlob.Length));
+                    var licenseBytes = binaryReader.ReadBytes((int)(memoryStream.Length - 4L - signature.Length));
 
                     binaryReader.Close();
-                    var licenseBlobText = Encoding.Unicode.GetString(signature, 0, signature.Length);
+                    var licenseText = Encoding.Unicode.GetString(licenseBytes, 0, licenseBytes.Length);
 
                     e4usRtl3U.Clear();
                     CustomSettings.Clear();
 
-                    string[] array = licenseBlobText.Split('|');
+                    string[] array = licenseText.Split('|');
 
                     for (int i = 0; i < array.Length / 2; i++)
                     {
-                        var alPattern = array[i * 2];
+                        var key = array[i * 2];
 
-                        switch (alPattern)
+                        switch (key)
                         {
                             case "icwl": IsEnabled = ParseBool(array[i * 2 + 1]); continue;
                             case "efwah": IsActivated = ParseBool(array[i * 2 + 1]); continue;
@@ -158,13 +158,13 @@ namespace LicenseKeys
 
         internal class LicenseActivator
         {
-            private readonly object licenseClient;
+            private readonly ActivationSoapClient licenseClient;
 
             public LicenseActivator(string url) =>
                 licenseClient = new ActivationSoapClient(url);
 
             public byte[] Activate(byte[] license) =>
-                ((ActivationSoapClient)licenseClient).Activate(license);
+                licenseClient.Activate(license);
         }
 
         [GeneratedCode("wsdl", "2.0.50727.42")]
@@ -320,8 +320,7 @@ namespace LicenseKeys
                             }
                         }
 
-                        var s = licenseData.ExpiredMessage;
-                        ShowMessage(s);
+                        ShowMessage(licenseData.ExpiredMessage);
                     }
 
                     if (licenseData.ShowMessageBox)
