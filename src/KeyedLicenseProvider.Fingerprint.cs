@@ -11,19 +11,18 @@ namespace LicenseKeys
 	internal partial class KeyedLicenseProvider : LicenseProvider
 	{
 		/// <summary>
-		/// The segments always appear in this order, whatever flags are set: q board, e WMI serial,
-		/// n network adapter, o processor, p disk, r system ID.
+		/// The segments always appear in this order, whatever flags are set: board, WMI serial,
+		/// network adapter, processor, disk, system ID.
 		/// </summary>
-		internal static string ComputeFingerprint(bool e, bool n, bool o, bool p, bool q, bool r)
+		internal static string ComputeFingerprint(bool useSerial, bool useNetwork, bool useProcessor, bool useDisk, bool useBoard, bool useSystemId)
 		{
-			string result;
 			lock (KeyedLicenseProvider.CacheLock)
 			{
 				string fingerprint = "";
 				// One MD5 instance is reused for every segment; each hash is 16 bytes, so byte
 				// indices must stay within 0 to 15.
 				MD5CryptoServiceProvider mD5CryptoServiceProvider = new MD5CryptoServiceProvider();
-				if (q)
+				if (useBoard)
 				{
 					// Identifiers are hashed as UTF-16LE bytes, so the same text in another
 					// encoding would give a different fingerprint.
@@ -33,11 +32,11 @@ namespace LicenseKeys
 				}
 				else
 				{
-					// With q off, the first segment is a fixed table string rather than a hash, so
+					// With the board off, the first segment is a fixed table string rather than a hash, so
 					// later fallback segments hash that string.
 					fingerprint = Resources.StringTable.Get(3646);
 				}
-				if (e)
+				if (useSerial)
 				{
 					byte[] array2 = mD5CryptoServiceProvider.ComputeHash(Encoding.Unicode.GetBytes(KeyedLicenseProvider.ReadSerialFromWmi()));
 					fingerprint += array2[3].ToString(Resources.StringTable.Get(3660));
@@ -53,7 +52,7 @@ namespace LicenseKeys
 					fingerprint += array3[6].ToString(Resources.StringTable.Get(3682));
 					fingerprint = fingerprint + array3[7].ToString(Resources.StringTable.Get(3690)) + Resources.StringTable.Get(3698);
 				}
-				if (n)
+				if (useNetwork)
 				{
 					byte[] array4 = mD5CryptoServiceProvider.ComputeHash(Encoding.Unicode.GetBytes(KeyedLicenseProvider.GetMacAddress()));
 					fingerprint += array4[3].ToString(Resources.StringTable.Get(3704));
@@ -65,7 +64,7 @@ namespace LicenseKeys
 					fingerprint += array5[15].ToString(Resources.StringTable.Get(3726));
 					fingerprint = fingerprint + array5[7].ToString(Resources.StringTable.Get(3734)) + Resources.StringTable.Get(3742);
 				}
-				if (o)
+				if (useProcessor)
 				{
 					byte[] array6 = mD5CryptoServiceProvider.ComputeHash(Encoding.Unicode.GetBytes(KeyedLicenseProvider.GetProcessorIdentity()));
 					fingerprint += array6[3].ToString(Resources.StringTable.Get(3748));
@@ -77,7 +76,7 @@ namespace LicenseKeys
 					fingerprint += array7[2].ToString(Resources.StringTable.Get(3770));
 					fingerprint = fingerprint + array7[14].ToString(Resources.StringTable.Get(3778)) + Resources.StringTable.Get(3786);
 				}
-				if (p)
+				if (useDisk)
 				{
 					byte[] array8 = mD5CryptoServiceProvider.ComputeHash(Encoding.Unicode.GetBytes(KeyedLicenseProvider.GetPhysicalDiskSerial()));
 					fingerprint += array8[3].ToString(Resources.StringTable.Get(3792));
@@ -90,7 +89,7 @@ namespace LicenseKeys
 					fingerprint = fingerprint + array9[9].ToString(Resources.StringTable.Get(3822)) + Resources.StringTable.Get(3830);
 				}
 				// The last segment gets no trailing table string, unlike the others.
-				if (r)
+				if (useSystemId)
 				{
 					byte[] array10 = mD5CryptoServiceProvider.ComputeHash(Encoding.Unicode.GetBytes(KeyedLicenseProvider.GetSystemUuid()));
 					fingerprint += array10[3].ToString(Resources.StringTable.Get(3836));
@@ -102,9 +101,8 @@ namespace LicenseKeys
 					fingerprint += array11[6].ToString(Resources.StringTable.Get(3852));
 					fingerprint += array11[8].ToString(Resources.StringTable.Get(3860));
 				}
-				result = fingerprint;
+				return fingerprint;
 			}
-			return result;
 		}
 	}
 }
